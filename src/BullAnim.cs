@@ -1,0 +1,53 @@
+using UnityEngine;
+using System.Collections;
+using System;
+
+public class BullAnim : MonoBehaviour
+{
+		[SerializeField]
+		Animation anim;
+
+		string[] animNames;
+
+		void Awake ()
+		{
+				// The animNames order follows the Animation component's clip order, which must
+				// match the BullAnimType values.
+				animNames = new string[anim.GetClipCount ()];
+
+				int i = 0;
+				foreach (AnimationState state in anim) {
+						animNames [i] = state.name;
+						++i;
+				}
+		}
+
+		public void SetAnim (BullAnimType type)
+		{
+				string str = animNames [(int)type];
+          anim.Play(str);
+		}
+
+		public void SetFat (float scale)
+		{
+				var s = transform.localScale;
+				// Only X is scaled, which widens or narrows the bull.
+				s.x = scale;
+				transform.localScale = s;
+		}
+
+		public void SetAnim (BullAnimType type, Action callback)
+		{
+				SetAnim (type);
+				StartCoroutine (coroutineWaitEndAnim (callback));
+		}
+
+		System.Collections.IEnumerator coroutineWaitEndAnim (Action callBack)
+		{
+				// This waits for the length of the default clip, not the clip that was just
+				// played.
+				yield return new WaitForSeconds (anim.clip.length);
+
+				callBack ();
+		}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class GUIPanel : GUIPanelBase
+{
+		/// <summary>
+		/// Closing goes through GUIManagerEx so that the manager tracks which panels are open.
+		/// </summary>
+		protected	void CloseSelf ()
+		{
+				SingletonMonoBehaviour<GUIManagerEx>.Instance.Close (this);
+		}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses the fixed lifeTime from EffectBase.
+/// </summary>
+public class HitEffect : EffectBase
+{
+}

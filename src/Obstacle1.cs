@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Behaviour comes from ObstacleBase.
+/// </summary>
+public class Obstacle1 : ObstacleBase
+{
+}
