@@ -1,22 +1,11 @@
 using UnityEngine;
 
-/// <summary>
-/// MAX_STATE counts the real states and is not itself a state.
-/// </summary>
-public enum GameState
-{
-    Title,
-    InGame,
-    Result,
-    MAX_STATE,
-}
-
 public class GameEventSender : SingletonMonoBehaviour<GameEventSender>
 {
     public delegate void GameEvent();
 
     /// <summary>
-    /// The array size of 4 must cover every GameState value up to MAX_STATE.
+    /// The array size of 4 must cover every GameState value below MAX_NUMBER.
     /// </summary>
     GameEvent[] gameStateEvent = new GameEvent[4];
     GameEvent[] gameStateEndEvent = new GameEvent[4];

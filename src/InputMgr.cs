@@ -1,14 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Values are indexes into inputKey, whose size of 2 must match.
-/// </summary>
-public enum InputKey
-{
-    Left = 0,
-    Right = 1,
-}
-
 public class InputMgr : ManagerBase<InputMgr>
 {
     private Vector2 InputMouse = new Vector2();
