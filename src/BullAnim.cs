@@ -39,14 +39,12 @@ public class BullAnim : MonoBehaviour
 		public void SetAnim (BullAnimType type, Action callback)
 		{
 				SetAnim (type);
-				StartCoroutine (coroutineWaitEndAnim (callback));
+				StartCoroutine (coroutineWaitEndAnim (type, callback));
 		}
 
-		System.Collections.IEnumerator coroutineWaitEndAnim (Action callBack)
+		System.Collections.IEnumerator coroutineWaitEndAnim (BullAnimType type, Action callBack)
 		{
-				// This waits for the length of the default clip, not the clip that was just
-				// played.
-				yield return new WaitForSeconds (anim.clip.length);
+				yield return new WaitForSeconds (anim [animNames [(int)type]].length);
 
 				callBack ();
 		}

@@ -59,11 +59,6 @@ namespace UnityEngine
         readonly List<AnimationState> states = new List<AnimationState>();
         string playing;
 
-        /// <summary>
-        /// The default clip.
-        /// </summary>
-        public AnimationClip clip { get; set; }
-
         public AnimationState this[string name]
         {
             get { return states.Find(s => s.name == name); }
