@@ -170,16 +170,20 @@ namespace UnityEngine
 
         internal override void OnDestroy()
         {
+            if (destroyed)
+            {
+                return;
+            }
             base.OnDestroy();
             foreach (var child in transform.children.ToList())
             {
                 child.gameObject.OnDestroy();
             }
+            transform.parent = null;
             foreach (var component in components.ToList())
             {
                 component.OnDestroy();
             }
-            transform.parent = null;
             Engine.objects.Remove(this);
         }
     }
