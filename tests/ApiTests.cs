@@ -63,6 +63,7 @@ public class ApiTests
         se.Set(SoundEffectMgr.SEType.Dead);
         Engine.Run(2 * Engine.FrameTime);
         se.Set(SoundEffectMgr.SEType.Bom);
+        Assert.Equal(2, scene.Effects.oneShots.Count);
         Engine.Step();
         se.Set(SoundEffectMgr.SEType.Bom);
         Assert.Equal(new[] { "Bom", "Dead", "Bom" }, scene.Effects.oneShots.Select(c => c.name));

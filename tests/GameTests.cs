@@ -28,10 +28,12 @@ public class GameTests
         return mgr<ObstacleMgr>().Set<T>(scene.Player.transform.position + new Vector3(0, 0, distance), Quaternion.identity);
     }
 
-    // A run that smashes one obstacle, ending with the given score, then crashes into a car.
-    static GameScene toResult(int score)
+    // A run that goes on for some seconds, smashes one obstacle, ending with the given score, then
+    // crashes into a car.
+    static GameScene toResult(int score, float seconds = 0)
     {
         var scene = startRun();
+        Engine.Run(seconds);
         mgr<ScoreMgr>().SetScore(score - 100);
         ahead<Obstacle1>(scene);
         ahead<Car1>(scene, 20);
@@ -220,7 +222,7 @@ public class GameTests
     [Fact]
     public void TapOnTheResultGoesBackToTheTitleAndANewRunPlays()
     {
-        var scene = toResult(100);
+        var scene = toResult(100, 4);
         scene.Tap();
         Assert.Equal(GameState.Title, mgr<GameMgr>().state);
         Assert.False(mgr<GUIManagerEx>().IsOpen<ResultPanel>());
