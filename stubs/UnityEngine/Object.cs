@@ -72,7 +72,6 @@ namespace UnityEngine
     public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal readonly bool inScene;
         bool active = true;
 
         public GameObject(string name) : this(name, true)
@@ -82,7 +81,6 @@ namespace UnityEngine
         internal GameObject(string name, bool inScene)
         {
             this.name = name;
-            this.inScene = inScene;
             AddComponent<Transform>();
             if (inScene)
             {
