@@ -46,8 +46,7 @@ public class BGMMgr : ManagerBase<BGMMgr>
 
     public void Set(BGMType type)
     {
-        // A type with no entry makes the indexer throw before the null check is reached.
-        BGMClip clip = soundDic[type];
+        BGMClip clip = soundDic.ContainsKey(type) ? soundDic[type] : null;
         if (clip == null)
         {
             Debug.LogError("Not Found Sound : " + type.ToString());

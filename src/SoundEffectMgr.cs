@@ -29,8 +29,7 @@ public class SoundEffectMgr : ManagerBase<SoundEffectMgr>
         initDic();
         if (SoundClips != null && SoundClips.Count > 0)
         {
-            // The first clip sets the starting priority to compare against; with no clips,
-            // lastPleyedSound stays null and the compare in Set throws.
+            // The first clip sets the starting priority to compare against.
             lastPleyedSound = SoundClips[0];
         }
     }
@@ -48,7 +47,7 @@ public class SoundEffectMgr : ManagerBase<SoundEffectMgr>
     {
         bool isPlaySE = false;
 
-        SoundEffectClip clip = soundDic[type];
+        SoundEffectClip clip = soundDic.ContainsKey(type) ? soundDic[type] : null;
         if (clip == null)
         {
             Debug.LogError("Not Found Sound : " + type.ToString());
