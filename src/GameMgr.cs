@@ -28,7 +28,7 @@ public class GameMgr : SingletonMonoBehaviour<GameMgr>
 		SetState(GameState.InGame);
 	}
 
-	public void OnInitReult()
+	public void OnInitResult()
 	{
 		SetState(GameState.Result);
 	}

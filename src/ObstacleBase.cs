@@ -21,7 +21,7 @@ public	class ObstacleBase : PooledClassBase
 		Vector3 flyStartPos;
 		Vector3 flyRotVelocity;
 
-		float onFlySlimPercent;
+		float extraFlyDistance;
 
 		public override void Init ()
 		{
@@ -70,7 +70,7 @@ public	class ObstacleBase : PooledClassBase
 
 				// A slimmer player throws obstacles farther: with SlimPercent 0.5, the extra
 				// forward distance is 20 units over the flight.
-				onFlySlimPercent = SingletonMonoBehaviour<PlayerMgr>.Instance.player.SlimPercent () * 40;
+				extraFlyDistance = SingletonMonoBehaviour<PlayerMgr>.Instance.player.SlimPercent () * 40;
 
 
 				flyRotVelocity = Random.insideUnitSphere * 60.0f;
@@ -91,9 +91,9 @@ public	class ObstacleBase : PooledClassBase
 
 				var heightf = curve.Evaluate (t);
 
-				// t runs from 0 to 1, so forward travel is FlyDistance plus onFlySlimPercent in
+				// t runs from 0 to 1, so forward travel is FlyDistance plus extraFlyDistance in
 				// total; the height follows the curve scaled by 10.
-				this.transform.position = flyStartPos + new Vector3 (0, FlyHeight * heightf, (t * FlyDistance) + (onFlySlimPercent * t));
+				this.transform.position = flyStartPos + new Vector3 (0, FlyHeight * heightf, (t * FlyDistance) + (extraFlyDistance * t));
 				this.transform.Rotate (flyRotVelocity * Time.deltaTime);
 		}
 

@@ -93,7 +93,7 @@ public class ObstacleMgr : PoolMgrBase<ObstacleBase, ObstacleMgr>
         // car positions.
         int spawnNum = score / 1000 + 1;
 
-        var idxs = getSpawnIndexs(spawnNum, carSpawnPos.Length);
+        var idxs = getSpawnIndexes(spawnNum, carSpawnPos.Length);
         foreach (var idx in idxs)
         {
             var t = carSpawnPos[idx];
@@ -117,7 +117,7 @@ public class ObstacleMgr : PoolMgrBase<ObstacleBase, ObstacleMgr>
         // One obstacle per 500 score, plus one: a score of 1200 gives 3.
         int spawnNum = score / 500 + 1;
 
-        var idxs = getSpawnIndexs(spawnNum, objSpawnPos.Length);
+        var idxs = getSpawnIndexes(spawnNum, objSpawnPos.Length);
         foreach (var idx in idxs)
         {
             var t = objSpawnPos[idx];
@@ -141,7 +141,7 @@ public class ObstacleMgr : PoolMgrBase<ObstacleBase, ObstacleMgr>
     /// Picks num distinct indexes in 0..length-1 without repeats. If num is at least length, all of
     /// them are returned in order.
     /// </summary>
-    List<int> getSpawnIndexs(int num, int length)
+    List<int> getSpawnIndexes(int num, int length)
     {
         var indexList = new List<int>();
         var resultList = new List<int>();

@@ -22,7 +22,7 @@ public class Player : MonoBehaviour
 
 		public float DefaultFat{ get { return DefaultFatSize; } }
 
-		public float FilalFat{ get { return currentFatSize; } }
+		public float FinalFat{ get { return currentFatSize; } }
 
 		void Start ()
 		{
@@ -45,7 +45,7 @@ public class Player : MonoBehaviour
 				isAlive = true;
 		}
 
-		void initResult (GameObject endCheker)
+		void initResult (GameObject endChecker)
 		{
 		}
 
@@ -133,15 +133,15 @@ public class Player : MonoBehaviour
 
 		void onEndLieDown ()
 		{
-				StartCoroutine (coroutineInitResultLator ());
+				StartCoroutine (coroutineInitResultLater ());
 		}
 
-		System.Collections.IEnumerator coroutineInitResultLator ()
+		System.Collections.IEnumerator coroutineInitResultLater ()
 		{
 				yield return new WaitForSeconds (2.0f);
 
 				// Runs 2 seconds after the lie-down animation ends.
-				SingletonMonoBehaviour<GameMgr>.Instance.OnInitReult ();
+				SingletonMonoBehaviour<GameMgr>.Instance.OnInitResult ();
 		}
 
 		float calcMoveSpeedX ()

@@ -44,7 +44,7 @@ public	class ResultDirection : ManagerBase<ResultDirection>
 				// One stand shows the starting fatness and the other the final fatness reached in
 				// the run.
 				fat.SetFat (player.DefaultFat);
-				slim.SetFat (player.FilalFat);
+				slim.SetFat (player.FinalFat);
 
 				Switch ();
 		}

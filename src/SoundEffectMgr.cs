@@ -20,8 +20,8 @@ public class SoundEffectMgr : ManagerBase<SoundEffectMgr>
     public List<SoundEffectClip> SoundClips;
     Dictionary<SEType, SoundEffectClip> soundDic;
 
-    int NextAllowedSoundTime;
-    SoundEffectClip lastPleyedSound;
+    int NextAllowedSoundFrame;
+    SoundEffectClip lastPlayedSound;
 
     protected override void Awake()
     {
@@ -30,7 +30,7 @@ public class SoundEffectMgr : ManagerBase<SoundEffectMgr>
         if (SoundClips != null && SoundClips.Count > 0)
         {
             // The first clip sets the starting priority to compare against.
-            lastPleyedSound = SoundClips[0];
+            lastPlayedSound = SoundClips[0];
         }
     }
 
@@ -55,14 +55,14 @@ public class SoundEffectMgr : ManagerBase<SoundEffectMgr>
         }
 
 
-        if (Time.frameCount >= NextAllowedSoundTime)
+        if (Time.frameCount >= NextAllowedSoundFrame)
         {
             isPlaySE = true;
         }
         else
         {
             // Inside the interval, only a strictly higher priority clip can cut in.
-            if (lastPleyedSound.priority < clip.priority)
+            if (lastPlayedSound.priority < clip.priority)
             {
                 isPlaySE = true;
             }
@@ -71,8 +71,8 @@ public class SoundEffectMgr : ManagerBase<SoundEffectMgr>
         if (isPlaySE)
         {
             // A priority cut-in restarts the 3-frame window.
-            NextAllowedSoundTime = Time.frameCount + SoundIntervalFrame;
-            lastPleyedSound = clip;
+            NextAllowedSoundFrame = Time.frameCount + SoundIntervalFrame;
+            lastPlayedSound = clip;
             // PlayOneShot layers over sounds already playing.
             GetComponent<AudioSource>().PlayOneShot(clip.audioClip);
         }

@@ -50,7 +50,7 @@ public class GameTests
         Assert.True(mgr<GUIManagerEx>().IsOpen<TitlePanel>());
         Assert.True(scene.TitlePanel.GetSubPanel<TitleMain>().IsOpen);
         Assert.Equal(Vector3.zero, scene.Player.transform.position);
-        Assert.Equal(4, scene.Player.FilalFat);
+        Assert.Equal(4, scene.Player.FinalFat);
         Assert.True(scene.BullAnimation.IsPlaying("Matticate"));
         Assert.True(mgr<TitleDirection>().gameObject.activeSelf);
         Assert.False(mgr<ResultDirection>().gameObject.activeSelf);
@@ -131,7 +131,7 @@ public class GameTests
         Engine.Run(0.5f);
         Assert.Equal("100", scene.ScoreText.text);
         Assert.Equal("Bom", scene.Effects.oneShots.Last().name);
-        Assert.Equal(3.9f, scene.Player.FilalFat, 3);
+        Assert.Equal(3.9f, scene.Player.FinalFat, 3);
         Assert.True(scene.BullAnimation.IsPlaying("RunAttack"));
         Engine.Run(1);
         Assert.True(scene.BullAnimation.IsPlaying("Run"));
@@ -142,7 +142,7 @@ public class GameTests
         mgr<ScoreMgr>().SetScore(3800);
         ahead<Obstacle3>(scene);
         Engine.Run(0.5f);
-        Assert.Equal(0.3f, scene.Player.FilalFat);
+        Assert.Equal(0.3f, scene.Player.FinalFat);
     }
 
     [Fact]
@@ -230,7 +230,7 @@ public class GameTests
         Assert.Equal(0, mgr<ObstacleMgr>().CurrentSpawnedNum);
         Assert.Empty(UnityEngine.Object.FindObjectsOfType<ObstacleBase>());
         Assert.Equal(Vector3.zero, scene.Player.transform.position);
-        Assert.Equal(4, scene.Player.FilalFat);
+        Assert.Equal(4, scene.Player.FinalFat);
         Assert.Equal(0, scene.Road1.transform.position.z);
         Assert.Equal(1, Time.timeScale);
         scene.Tap();
