@@ -24,8 +24,7 @@ public class BullAnim : MonoBehaviour
 
 		public void SetAnim (BullAnimType type)
 		{
-				string str = animNames [(int)type];
-          anim.Play(str);
+				anim.Play (animNames [(int)type]);
 		}
 
 		public void SetFat (float scale)
@@ -42,7 +41,7 @@ public class BullAnim : MonoBehaviour
 				StartCoroutine (coroutineWaitEndAnim (type, callback));
 		}
 
-		System.Collections.IEnumerator coroutineWaitEndAnim (BullAnimType type, Action callBack)
+		IEnumerator coroutineWaitEndAnim (BullAnimType type, Action callBack)
 		{
 				yield return new WaitForSeconds (anim [animNames [(int)type]].length);
 

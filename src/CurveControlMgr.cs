@@ -22,7 +22,7 @@ public class CurveControlMgr : ManagerBase<CurveControlMgr>
 
     float nextStateChangeTime;
 
-    CurveControlMgr.CurveState state = CurveControlMgr.CurveState.Normal;
+    CurveState state = CurveState.Normal;
 
     protected override void Awake()
     {

@@ -13,7 +13,7 @@ public	class EffectBase : PooledClassBase
 				StartCoroutine (DestroyAtEndOfLife ());
 		}
 
-		protected virtual System.Collections.IEnumerator DestroyAtEndOfLife ()
+		protected virtual IEnumerator DestroyAtEndOfLife ()
 		{
 				yield return new WaitForSeconds (lifeTime);
 

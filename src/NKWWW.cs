@@ -91,7 +91,7 @@ public	class NKWWW
 						www = new WWW (url, form.data, headers);
 				} else {
 						// for "GET"
-						www = new WWW (url, (byte[])null, headers);
+						www = new WWW (url, null, headers);
 				}
 		
 		

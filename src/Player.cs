@@ -136,7 +136,7 @@ public class Player : MonoBehaviour
 				StartCoroutine (coroutineInitResultLater ());
 		}
 
-		System.Collections.IEnumerator coroutineInitResultLater ()
+		IEnumerator coroutineInitResultLater ()
 		{
 				yield return new WaitForSeconds (2.0f);
 
@@ -148,17 +148,13 @@ public class Player : MonoBehaviour
 		{
 				// Speed goes from 0.4x at default fatness up to about 1.33x at the minimum size of
 				// 0.3.
-				var pool = SlimPercent () + 0.4f;
-
-				return moveSpeedX * pool;
+				return moveSpeedX * (SlimPercent () + 0.4f);
 		}
 
 		float calcMoveSpeedZ ()
 		{
 				// Forward speed goes from 25.6 at default fatness to about 55 at maximum slimness.
-				var pool = SlimPercent () + 0.8f;
-
-				return moveSpeedZ * pool;
+				return moveSpeedZ * (SlimPercent () + 0.8f);
 		}
 
 		public	float SlimPercent ()
@@ -174,8 +170,6 @@ public class Player : MonoBehaviour
 
 		void updateFat ()
 		{
-				var pointsp = 1.0f - SlimPercent ();
-
 				float score = SingletonMonoBehaviour<ScoreMgr>.Instance.Score;
 
 				// Fatness is derived from the score, not from the number of hits: a score of 1500

@@ -83,7 +83,7 @@ public class PoolMgrBase<PooledClass, T> : ManagerBase<T> where PooledClass : Po
         }
         else
         {
-            o = (PooledClass)Instantiate(pooledPrefab);
+            o = Instantiate(pooledPrefab);
         }
         o.transform.position = pos;
         o.transform.rotation = rot;

@@ -63,7 +63,7 @@ public	class ResultDirection : ManagerBase<ResultDirection>
 
 						// The logo stays clear for the first 30% of the interval, then fades in to
 						// an alpha of 0.42 at most.
-						nowPrg = nowPrg - 0.3f - 0.0f;
+						nowPrg = nowPrg - 0.3f;
 						nowPrg = Mathf.Clamp01 (nowPrg);
 						updateLogoColor (nowPrg * 0.6f);
 				}
@@ -87,12 +87,12 @@ public	class ResultDirection : ManagerBase<ResultDirection>
 				slim.gameObject.SetActive (!isFat);
 
 				if (isFat) {
-						fat.transform.eulerAngles = new Vector3 (0, UnityEngine.Random.Range (200, 270), 0);
+						fat.transform.eulerAngles = new Vector3 (0, Random.Range (200, 270), 0);
 						fat.SetFatAnim ();
 						SingletonMonoBehaviour<BGMMgr>.Instance.Set (BGMMgr.BGMType.FatSingle);
 						logoSP.gameObject.SetActive (false);
 				} else {
-						slim.transform.eulerAngles = new Vector3 (0, UnityEngine.Random.Range (175, 185), 0);
+						slim.transform.eulerAngles = new Vector3 (0, Random.Range (175, 185), 0);
 						slim.SetSlimAnim ();
 						SingletonMonoBehaviour<BGMMgr>.Instance.Set (BGMMgr.BGMType.SlimSingle);
 						logoSP.gameObject.SetActive (true);

@@ -60,7 +60,6 @@ public class ResultPanel : GUIPanel
 		}
 		public	void OnPressShareButton ()
 		{
-				string text = getTwitterStr ();
-				Twitter.Tweet (text);
+				Twitter.Tweet (getTwitterStr ());
 		}
 }

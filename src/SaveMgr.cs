@@ -22,7 +22,7 @@ public class SaveMgr : ManagerBase<SaveMgr>
     public void CountUpAndSavePlayCount()
     {
         // With no saved value the count reads as 1, so the first call saves 2.
-        SavePlayCount((LoadPlayCount() + 1));
+        SavePlayCount(LoadPlayCount() + 1);
     }
 
     void SavePlayCount(int num)
