@@ -43,12 +43,12 @@ public class CurveControlMgr : ManagerBase<CurveControlMgr>
         base.Update();
 
         // Bending only changes during play and only from a score of 1500.
-        if (SingletonMonoBehaviour<GameMgr>.Instance.state != GameState.InGame)
+        if (GameMgr.Instance.state != GameState.InGame)
         {
             return;
         }
 
-        if (SingletonMonoBehaviour<ScoreMgr>.Instance.Score >= 1500)
+        if (ScoreMgr.Instance.Score >= 1500)
         {
             updateState();
         }

@@ -24,7 +24,7 @@ public	class EffectBase : PooledClassBase
 		{
 				// Avoids removing an effect a second time if it was already despawned.
 				if (gameObject.activeSelf) {
-						SingletonMonoBehaviour<EffectMgr>.Instance.Remove (this);
+						EffectMgr.Instance.Remove (this);
 				}
 		}
 }

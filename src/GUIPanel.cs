@@ -9,6 +9,6 @@ public class GUIPanel : GUIPanelBase
 		/// </summary>
 		protected	void CloseSelf ()
 		{
-				SingletonMonoBehaviour<GUIManagerEx>.Instance.Close (this);
+				GUIManagerEx.Instance.Close (this);
 		}
 }

@@ -25,7 +25,7 @@ public class GamePanel : GUIPanel
         base.OnClose();
         isLeft = false;
         isRight = false;
-        var input = SingletonMonoBehaviour<InputMgr>.Instance;
+        var input = InputMgr.Instance;
         input.SetKey(InputKey.Left, isLeft);
         input.SetKey(InputKey.Right, isRight);
     }
@@ -60,7 +60,7 @@ public class GamePanel : GUIPanel
 
     void Update()
     {
-        var input = SingletonMonoBehaviour<InputMgr>.Instance;
+        var input = InputMgr.Instance;
         // Button state is copied into InputMgr every frame while the panel is active.
         input.SetKey(InputKey.Left, isLeft);
         input.SetKey(InputKey.Right, isRight);

@@ -8,7 +8,7 @@ public class MainCamera : MonoBehaviour
 
 		void Start ()
 		{
-				player = SingletonMonoBehaviour<PlayerMgr>.Instance.player;
+				player = PlayerMgr.Instance.player;
 
 				// The offset is captured once at Start from the scene placement.
 				offset = transform.position - player.transform.position;

@@ -37,7 +37,7 @@ public	class ObstacleBase : PooledClassBase
 		protected override void Update ()
 		{
 				base.Update ();
-				var playerZpos = SingletonMonoBehaviour<PlayerMgr>.Instance.player.transform.position.z;
+				var playerZpos = PlayerMgr.Instance.player.transform.position.z;
 
 				var pos = this.transform.position;
 
@@ -58,7 +58,7 @@ public	class ObstacleBase : PooledClassBase
 
 		public virtual void OnBreaked ()
 		{
-				SingletonMonoBehaviour<ScoreMgr>.Instance.SetScore (100);
+				ScoreMgr.Instance.SetScore (100);
 
 				// Disabling the collider stops the player's BoxCast from hitting the same obstacle
 				// again on later physics steps.
@@ -70,7 +70,7 @@ public	class ObstacleBase : PooledClassBase
 
 				// A slimmer player throws obstacles farther: with SlimPercent 0.5, the extra
 				// forward distance is 20 units over the flight.
-				extraFlyDistance = SingletonMonoBehaviour<PlayerMgr>.Instance.player.SlimPercent () * 40;
+				extraFlyDistance = PlayerMgr.Instance.player.SlimPercent () * 40;
 
 
 				flyRotVelocity = Random.insideUnitSphere * 60.0f;
@@ -87,7 +87,7 @@ public	class ObstacleBase : PooledClassBase
 						return;
 				}
 
-				var curve = SingletonMonoBehaviour<ObstacleMgr>.Instance.ObsFlyCurve;
+				var curve = ObstacleMgr.Instance.ObsFlyCurve;
 
 				var heightf = curve.Evaluate (t);
 
@@ -102,7 +102,7 @@ public	class ObstacleBase : PooledClassBase
 				// The check skips removal if the object is already despawned, so a second call in
 				// the same frame does not reach ObstacleMgr.Remove.
 				if (gameObject.activeSelf) {
-						SingletonMonoBehaviour<ObstacleMgr>.Instance.Remove (this);
+						ObstacleMgr.Instance.Remove (this);
 				}
 		}
 

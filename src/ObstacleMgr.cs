@@ -35,7 +35,7 @@ public class ObstacleMgr : PoolMgrBase<ObstacleBase, ObstacleMgr>
     {
         base.Awake();
         // Uses PlayerMgr.Instance during Awake; its serialized player field is set before Awake.
-        player = SingletonMonoBehaviour<PlayerMgr>.Instance.player;
+        player = PlayerMgr.Instance.player;
         // The obstacle anchor's offset from the player, measured at startup.
         playerOffset = obstaclePosParent.position - player.transform.position;
         obsIndexList = new List<int>();
@@ -68,7 +68,7 @@ public class ObstacleMgr : PoolMgrBase<ObstacleBase, ObstacleMgr>
     protected override void Update()
     {
         base.Update();
-        if (SingletonMonoBehaviour<GameMgr>.Instance.state != GameState.InGame)
+        if (GameMgr.Instance.state != GameState.InGame)
         {
             return;
         }
@@ -88,7 +88,7 @@ public class ObstacleMgr : PoolMgrBase<ObstacleBase, ObstacleMgr>
 
     void spawnCar()
     {
-        int score = SingletonMonoBehaviour<ScoreMgr>.Instance.Score;
+        int score = ScoreMgr.Instance.Score;
         // One car per 1000 score, plus one: a score of 2500 gives 3 cars, capped by the number of
         // car positions.
         int spawnNum = score / 1000 + 1;
@@ -113,7 +113,7 @@ public class ObstacleMgr : PoolMgrBase<ObstacleBase, ObstacleMgr>
 
     void spawnObs()
     {
-        int score = SingletonMonoBehaviour<ScoreMgr>.Instance.Score;
+        int score = ScoreMgr.Instance.Score;
         // One obstacle per 500 score, plus one: a score of 1200 gives 3.
         int spawnNum = score / 500 + 1;
 

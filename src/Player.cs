@@ -57,9 +57,9 @@ public class Player : MonoBehaviour
 
 				var pos = transform.position;
 				pos.z += calcMoveSpeedZ () * Time.deltaTime;
-				if (Input.GetKey (KeyCode.LeftArrow) || SingletonMonoBehaviour<InputMgr>.Instance.GetKey (InputKey.Left)) {
+				if (Input.GetKey (KeyCode.LeftArrow) || InputMgr.Instance.GetKey (InputKey.Left)) {
 						pos.x -= calcMoveSpeedX () * Time.deltaTime;
-				} else if (Input.GetKey (KeyCode.RightArrow) || SingletonMonoBehaviour<InputMgr>.Instance.GetKey (InputKey.Right)) {
+				} else if (Input.GetKey (KeyCode.RightArrow) || InputMgr.Instance.GetKey (InputKey.Right)) {
 						pos.x += calcMoveSpeedX () * Time.deltaTime;
 				}
 
@@ -117,7 +117,7 @@ public class Player : MonoBehaviour
 
 				updateFat ();
 
-				SingletonMonoBehaviour<SoundEffectMgr>.Instance.Set (SoundEffectMgr.SEType.Bom);
+				SoundEffectMgr.Instance.Set (SoundEffectMgr.SEType.Bom);
 		}
 
 		void onGameOver ()
@@ -126,7 +126,7 @@ public class Player : MonoBehaviour
 				// for hits.
 				isAlive = false;
 
-				SingletonMonoBehaviour<SoundEffectMgr>.Instance.Set (SoundEffectMgr.SEType.Dead);
+				SoundEffectMgr.Instance.Set (SoundEffectMgr.SEType.Dead);
 
 				anim.SetAnim (BullAnimType.LieDown, onEndLieDown);
 		}
@@ -141,7 +141,7 @@ public class Player : MonoBehaviour
 				yield return new WaitForSeconds (2.0f);
 
 				// Runs 2 seconds after the lie-down animation ends.
-				SingletonMonoBehaviour<GameMgr>.Instance.OnInitResult ();
+				GameMgr.Instance.OnInitResult ();
 		}
 
 		float calcMoveSpeedX ()
@@ -170,7 +170,7 @@ public class Player : MonoBehaviour
 
 		void updateFat ()
 		{
-				float score = SingletonMonoBehaviour<ScoreMgr>.Instance.Score;
+				float score = ScoreMgr.Instance.Score;
 
 				// Fatness is derived from the score, not from the number of hits: a score of 1500
 				// gives 2.5.

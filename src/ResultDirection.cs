@@ -39,7 +39,7 @@ public	class ResultDirection : ManagerBase<ResultDirection>
 				changeCnt = 0;
 				nextChangeTime = Time.time + ChangeInterval;
 
-				var player = SingletonMonoBehaviour<PlayerMgr>.Instance.player;
+				var player = PlayerMgr.Instance.player;
 
 				// One stand shows the starting fatness and the other the final fatness reached in
 				// the run.
@@ -89,12 +89,12 @@ public	class ResultDirection : ManagerBase<ResultDirection>
 				if (isFat) {
 						fat.transform.eulerAngles = new Vector3 (0, Random.Range (200, 270), 0);
 						fat.SetFatAnim ();
-						SingletonMonoBehaviour<BGMMgr>.Instance.Set (BGMMgr.BGMType.FatSingle);
+						BGMMgr.Instance.Set (BGMMgr.BGMType.FatSingle);
 						logoSP.gameObject.SetActive (false);
 				} else {
 						slim.transform.eulerAngles = new Vector3 (0, Random.Range (175, 185), 0);
 						slim.SetSlimAnim ();
-						SingletonMonoBehaviour<BGMMgr>.Instance.Set (BGMMgr.BGMType.SlimSingle);
+						BGMMgr.Instance.Set (BGMMgr.BGMType.SlimSingle);
 						logoSP.gameObject.SetActive (true);
 						// The logo is reset to invisible so the fade starts again for each slim
 						// phase.

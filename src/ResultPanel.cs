@@ -35,7 +35,7 @@ public class ResultPanel : GUIPanel
     }
 		string getResultStr ()
 		{
-				int score = SingletonMonoBehaviour<ScoreMgr>.Instance.Score;
+				int score = ScoreMgr.Instance.Score;
 
 				// The rating is score / 1000, so a score of 2500 shows as "2.5".
 				float rating = score * 0.1f / 100;
@@ -56,7 +56,7 @@ public class ResultPanel : GUIPanel
 
 		public	void OnTapResultPanel ()
 		{
-				SingletonMonoBehaviour<GameMgr>.Instance.OnInitTitle ();
+				GameMgr.Instance.OnInitTitle ();
 		}
 		public	void OnPressShareButton ()
 		{

@@ -39,7 +39,7 @@ public class RoadMgr : ManagerBase<RoadMgr>
 
     void moveRoad()
     {
-        if (SingletonMonoBehaviour<PlayerMgr>.Instance.player.transform.position.z >= road2.transform.position.z)
+        if (PlayerMgr.Instance.player.transform.position.z >= road2.transform.position.z)
         {
             // Only one step per frame, so a player moving more than one interval in a frame falls
             // behind.

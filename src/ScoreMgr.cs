@@ -18,6 +18,6 @@ public class ScoreMgr : ManagerBase<ScoreMgr>
     {
         Score += addScore;
         // Assumes GamePanel is registered. Otherwise GetPanel returns null and this throws.
-        SingletonMonoBehaviour<GUIManagerEx>.Instance.GetPanel<GamePanel>().SetScore(Score);
+        GUIManagerEx.Instance.GetPanel<GamePanel>().SetScore(Score);
     }
 }

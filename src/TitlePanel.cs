@@ -11,6 +11,6 @@ public class TitlePanel : GUIPanelSubPanelContainer<TitleSubPanel>
 		}
 		public void OnTapTitlePanel ()
 		{
-				SingletonMonoBehaviour<GameMgr>.Instance.OnInitGame ();
+				GameMgr.Instance.OnInitGame ();
 		}
 }

@@ -7,7 +7,7 @@ public class TitleSubPanel : SubPanelBase
 				get
 				{
 						// Looked up on every access, not cached.
-						return SingletonMonoBehaviour<GUIManagerEx>.Instance.GetPanel<TitlePanel> ();
+						return GUIManagerEx.Instance.GetPanel<TitlePanel> ();
 				}
 		}
 }
