@@ -4,11 +4,8 @@ public class GameEventSender : SingletonMonoBehaviour<GameEventSender>
 {
     public delegate void GameEvent();
 
-    /// <summary>
-    /// The array size of 4 must cover every GameState value below MAX_NUMBER.
-    /// </summary>
-    GameEvent[] gameStateEvent = new GameEvent[4];
-    GameEvent[] gameStateEndEvent = new GameEvent[4];
+    GameEvent[] gameStateEvent = new GameEvent[(int)GameState.MAX_NUMBER];
+    GameEvent[] gameStateEndEvent = new GameEvent[(int)GameState.MAX_NUMBER];
 
     public void OnGameStateInit(GameState state)
     {

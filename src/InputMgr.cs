@@ -3,7 +3,7 @@ using UnityEngine;
 public class InputMgr : ManagerBase<InputMgr>
 {
     private Vector2 InputMouse = new Vector2();
-    private bool[] inputKey = new bool[2];
+    private bool[] inputKey = new bool[(int)InputKey.MAX_NUMBER];
     private Vector2 InputArrow = new Vector2();
 
     public void ResetMouse()

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 
 public class ObstacleMgr : PoolMgrBase<ObstacleBase, ObstacleMgr>
 {
-    /// <summary>
-    /// Constant not read in the code shown here.
-    /// </summary>
     private const float ObstacleOffsetZ = 80f;
     private const float SpawnInterval = 3f;
 

@@ -10,7 +10,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// The public calls J11 to J15, from a caller's code.
+// The public calls, from a caller's code.
 public class ApiTests
 {
     static T mgr<T>() where T : MonoBehaviour
@@ -115,7 +115,7 @@ public class ApiTests
         Assert.Equal(new[] { "end Title", "init InGame" }, calls);
     }
 
-    // J14: a web server on this machine that answers by path.
+    // A web server on this machine that answers by path.
     sealed class Server : IDisposable
     {
         readonly HttpListener listener = new HttpListener();

@@ -7,7 +7,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The game's jobs J1 to J10, on the example's scene, frames stepped as the example steps them.
+// The game as a player meets it, on the example's scene, frames stepped as the example steps them.
 public class GameTests
 {
     static T mgr<T>() where T : MonoBehaviour
