@@ -53,7 +53,7 @@ public class BGMMgr : ManagerBase<BGMMgr>
             return;
         }
 
-        audioSource.clip = soundDic[type].audioClip;
+        audioSource.clip = clip.audioClip;
         audioSource.Play();
         audioSource.loop = true;
     }
