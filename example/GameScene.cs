@@ -150,7 +150,7 @@ public class GameScene
     /// </summary>
     public void Tap()
     {
-        var gui = SingletonMonoBehaviour<GUIManagerEx>.Instance;
+        var gui = GUIManagerEx.Instance;
         if (gui.IsOpen<TitlePanel>())
         {
             TitlePanel.OnTapTitlePanel();
@@ -166,15 +166,15 @@ public class GameScene
     /// </summary>
     public string Screen()
     {
-        var gui = SingletonMonoBehaviour<GUIManagerEx>.Instance;
+        var gui = GUIManagerEx.Instance;
         var panel = gui.IsOpen<TitlePanel>() ? "Title" : gui.IsOpen<GamePanel>() ? "Game" : gui.IsOpen<ResultPanel>() ? "Result" : "-";
         var pos = Player.transform.position;
         return string.Format(CultureInfo.InvariantCulture,
             "state={0} panel={1} score={2} result={3} | bull x={4:F1} z={5:F1} fat={6:F2} anim={7} | music={8} se={9} obstacles={10} bend={11:F2}",
-            SingletonMonoBehaviour<GameMgr>.Instance.state, panel, ScoreText.text,
+            GameMgr.Instance.state, panel, ScoreText.text,
             ResultText.gameObject.activeInHierarchy ? "\"" + ResultText.text.Replace("\n", " / ") + "\"" : "-",
             pos.x, pos.z, Player.FinalFat, Enum.GetNames<BullAnimType>().FirstOrDefault(BullAnimation.IsPlaying) ?? "-",
             Music.isPlaying ? Music.clip.name : "-", Effects.oneShots.Count > 0 ? Effects.oneShots.Last().name : "-",
-            SingletonMonoBehaviour<ObstacleMgr>.Instance.CurrentSpawnedNum, Curve._V_CW_Bend_Y);
+            ObstacleMgr.Instance.CurrentSpawnedNum, Curve._V_CW_Bend_Y);
     }
 }

@@ -32,7 +32,7 @@ public static class Program
         }
         else if (words.Length == 1 && command == "share")
         {
-            if (SingletonMonoBehaviour<GUIManagerEx>.Instance.IsOpen<ResultPanel>())
+            if (GUIManagerEx.Instance.IsOpen<ResultPanel>())
             {
                 scene.ResultPanel.OnPressShareButton();
             }
